@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class EnchantSlot : MonoBehaviour {
+	public int slotNumber;
+}
