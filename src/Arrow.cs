@@ -54,7 +54,7 @@ public class Arrow : MonoBehaviour {
 		}else if(collisionObject.gameObject.tag=="Breakable"){
 			BreakableTool breakableTool=collisionObject.gameObject.GetComponent<BreakableTool>() as BreakableTool;
 			// Only breakables that need no particular weapon give way to an arrow.
-			if(breakableTool.neededWeaponType==BreakableTool.neededWeapon.none){
+			if(breakableTool.neededWeaponType==Item.weaponTypes.none){
 				breakableTool.Break();
 			}
 		}

@@ -275,6 +275,17 @@ public class PlayerUse : MonoBehaviour
                             }
                         }
 
+                        // A gathering spot in reach that asks for this item takes the whole stack.
+                        foreach (Collider obj in attackRangeScript.objectsInRange)
+                        {
+                            if (obj != null && obj.tag == "Placeable" && obj.gameObject.GetComponent<ToolSystem>().sacrificedItemNeededID == playerInventory.handItems[number].itemID && !obj.gameObject.GetComponent<ToolSystem>().spawnedBoss)
+                            {
+                                obj.gameObject.GetComponent<ToolSystem>().CheckSacrificedAmount(playerInventory.handItems[number]);
+                                playerInventory.handItems[number].itemAmount = 0;
+                                clickTimer = 0;
+                            }
+                        }
+
                         if (playerInventory.handItems[number].compundType == Item.compundTypes.teleport)
                         {
                             playerInventory.OpenTeleport();

@@ -72,7 +72,7 @@ public class SaveLoad : MonoBehaviour {
 			quests.finishedQuest = data.finishedQuest;
 			quests.questIsDone = data.questIsDone;
 			quests.questAmount = data.questAmount;
-			quests.questAmount = data.questAmountNeeded;
+			quests.questAmountNeeded = data.questAmountNeeded;
 			graphicControl.graphicsType = data.graphicType;
 
 			for(int i = 0;i<16;i++){
@@ -146,6 +146,77 @@ public class SaveLoad : MonoBehaviour {
 			menu.ContinueGame();
 			file.Close();	
 		}
+	}
+
+	/// <summary>
+	/// Writes every field that LoadGame reads, then shows the saving panel until savingTimer runs out.
+	/// </summary>
+	public void SaveGame () {
+		BinaryFormatter bf = new BinaryFormatter();
+		FileStream file = File.Create(Application.persistentDataPath+"/puppet.sav");
+		SaveManager data = new SaveManager();
+		data.playerPositionX = gameObject.transform.position.x;
+		data.playerPositionY = gameObject.transform.position.y;
+		data.playerPositionZ = gameObject.transform.position.z;
+		data.playerHealthAmount = playerSystem.playerHealthAmount;
+		data.playerHealthLimitDefault = playerSystem.playerHealthLimitDefault;
+		data.playerExperienceAmount = playerSystem.playerExperienceAmount;
+		data.playerExperienceLimit = playerSystem.playerExperienceLimit;
+		data.playerAttackAmountDefault = playerSystem.playerAttackAmountDefault;
+		data.playerDefenceAmountDefault = playerSystem.playerDefenceAmountDefault;
+		data.playerGoldAmount = playerSystem.playerGoldAmount;
+		data.playerLevel = playerSystem.playerLevel;
+		data.weaponItems = playerInventory.weaponItems;
+		data.armorItems = playerInventory.armorItems;
+		data.toolItems = playerInventory.toolItems;
+		data.compoundItems = playerInventory.compoundItems;
+		data.ingredientItems = playerInventory.ingredientItems;
+		data.handItems = playerInventory.handItems;
+		data.wearingArmorItems = playerInventory.wearingArmorItems;
+		data.handedWeaponItem = playerInventory.handedWeaponItem;
+		data.startedQuest = quests.startedQuest;
+		data.finishedQuest = quests.finishedQuest;
+		data.questIsDone = quests.questIsDone;
+		data.questAmount = quests.questAmount;
+		data.questAmountNeeded = quests.questAmountNeeded;
+		data.graphicType = graphicControl.graphicsType;
+		for(int i = 0;i<16;i++){
+			data.farmGrowTimes[i] = farmingTools[i].growTime;
+			data.farmGrowTimers[i] = farmingTools[i].growTimer;
+			data.seedITemIDs[i] = farmingTools[i].seedItemID;
+			data.plantedFruits[i] = farmingTools[i].plantedFruit;
+		}
+		data.firstChestItems = chestTools[0].chestItems;
+		data.secondChestItems = chestTools[1].chestItems;
+		data.thirdChestItems = chestTools[2].chestItems;
+		data.forthChestItems = chestTools[3].chestItems;
+		data.fifthChestItems = chestTools[4].chestItems;
+		for(int i = 0;i<4;i++){
+			data.townPanels[i] = teleportTriggers[i].townPanel.activeSelf;
+			data.sphereColliders[i] = teleportTriggers[i].gameObject.GetComponent<SphereCollider>().enabled;
+		}
+		for(int i = 0;i<14;i++){
+			if(recourceTools[i] != null){
+				data.recourseGrowTimes[i] = recourceTools[i].growTime;
+				data.recourseGrowTimers[i] = recourceTools[i].growTimer;
+				data.recourseItems[i] = recourceTools[i].recourseItem;
+			}
+		}
+		data.soundTrackNumber = database.soundTrackNumber;
+		data.soundTrackControl = database.soundTrackControl;
+		for(int i = 0;i<197;i++){
+			data.breakableSpawns[i] = breakableSpawner.breakablesSpawns[i].transform.childCount;
+		}
+		for(int i = 0;i<10;i++){
+			data.bossSpawnersTotalAmount[i] = bossSpawners[i].totalAmount;
+			data.spawnedBoss[i] = bossSpawners[i].spawnedBoss;
+		}
+		data.candles = bossSpawners[9].candles;
+		data.selectedPlayer = menu.selectedPlayer;
+		bf.Serialize(file, data);
+		file.Close();
+		savingPanel.SetActive(true);
+		savingTimer = 2f;
 	}
 
 
