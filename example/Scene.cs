@@ -525,6 +525,7 @@ public static class Scene
 		collectQuest.checkPlayerInvenroty = true;
 		collectQuest.questItems = new Item.Recipe { itemID = SlimeJelly, itemAmount = 3 };
 		collectQuest.questItem = SummoningHorn;
+		collectQuest.closedFence[0] = Make("Fence 20", null, Town1 + new Vector3(0f, 0f, -30f));
 
 		// Breakables: every third needs no weapon, the others an axe or a hammer.
 		for (int i = 0; i < 197; i++)
