@@ -278,11 +278,16 @@ public class PlayerUse : MonoBehaviour
                         // A gathering spot in reach that asks for this item takes the whole stack.
                         foreach (Collider obj in attackRangeScript.objectsInRange)
                         {
-                            if (obj != null && obj.tag == "Placeable" && obj.gameObject.GetComponent<ToolSystem>().sacrificedItemNeededID == playerInventory.handItems[number].itemID && !obj.gameObject.GetComponent<ToolSystem>().spawnedBoss)
+                            if (obj != null && obj.tag == "Placeable")
                             {
-                                obj.gameObject.GetComponent<ToolSystem>().CheckSacrificedAmount(playerInventory.handItems[number]);
-                                playerInventory.handItems[number].itemAmount = 0;
-                                clickTimer = 0;
+                                ToolSystem toolS = obj.gameObject.GetComponent<ToolSystem>();
+
+                                if (toolS.sacrificedItemNeededID == playerInventory.handItems[number].itemID && toolS.spawnedBoss == false)
+                                {
+                                    toolS.CheckSacrificedAmount(playerInventory.handItems[number]);
+                                    playerInventory.handItems[number].itemAmount = 0;
+                                    clickTimer = 0;
+                                }
                             }
                         }
 

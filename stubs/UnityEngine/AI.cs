@@ -5,9 +5,9 @@ namespace UnityEngine.AI
 	public class NavMeshAgent : Behaviour
 	{
 		bool hasDestination;
+		Vector3 destination;
 
 		public float speed = 3.5f;
-		public Vector3 destination;
 
 		public void Move(Vector3 offset)
 		{

@@ -33,7 +33,6 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public float radius = 0.5f;
 	}
 
 	public class CapsuleCollider : Collider
@@ -65,13 +64,11 @@ namespace UnityEngine
 	{
 	}
 
+	/// <summary>Draws nothing, so there is nothing to stop.</summary>
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying = true;
-
 		public void Stop()
 		{
-			isPlaying = false;
 		}
 	}
 
@@ -123,8 +120,6 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public int layer;
 		public float time;
-
-		public float length => clip.length;
 
 		public void AddMixingTransform(Transform mix)
 		{
@@ -181,7 +176,7 @@ namespace UnityEngine
 			foreach (AnimationState state in states.Where(s => s.playing))
 			{
 				state.time += deltaTime;
-				if (state.clip.wrapMode != WrapMode.Loop && state.time >= state.length)
+				if (state.clip.wrapMode != WrapMode.Loop && state.time >= state.clip.length)
 				{
 					Stop(state.name);
 				}

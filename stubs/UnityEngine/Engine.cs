@@ -122,7 +122,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a method by name, public or not, with the argument where it takes one.</summary>
-		public static bool Call(Component component, string method, object argument = null)
+		internal static bool Call(Component component, string method, object argument = null)
 		{
 			MethodInfo info = Find(component.GetType(), method, argument);
 			if (info == null)
