@@ -265,7 +265,7 @@ public static class Scene
 		ItemPrefab(new Item.Data { itemID = LeatherCap, itemName = "Leather Cap", itemType = Item.itemTypes.armor, armorType = Item.armorTypes.head, healthAmount = 10, defenceAmount = 5, itemBuyPrice = 80, itemSellPrice = 40 });
 		ItemPrefab(new Item.Data { itemID = LeatherBoots, itemName = "Leather Boots", itemType = Item.itemTypes.armor, armorType = Item.armorTypes.foot, speedAmount = 10, defenceAmount = 3, itemSellPrice = 30 });
 		ItemPrefab(new Item.Data { itemID = PowerStone, itemName = "Power Stone", itemType = Item.itemTypes.tool, toolType = Item.toolTypes.enchant, itemRarity = 3, attackAmount = 4, itemSellPrice = 60 });
-		ItemPrefab(new Item.Data { itemID = LumberKit, itemName = "Lumber Kit", itemType = Item.itemTypes.tool, toolType = Item.toolTypes.placeable, itemSellPrice = 20 });
+		ItemPrefab(new Item.Data { itemID = LumberKit, itemName = "Lumber Kit", itemType = Item.itemTypes.tool, toolType = Item.toolTypes.placeable, itemBuyPrice = 60, itemSellPrice = 20 });
 		ItemPrefab(new Item.Data { itemID = SummoningHorn, itemName = "Summoning Horn", itemType = Item.itemTypes.tool, toolType = Item.toolTypes.placeable, itemRarity = 4 });
 		ItemPrefab(new Item.Data { itemID = HealthPotion, itemName = "Health Potion", itemType = Item.itemTypes.compound, healAmount = 20, itemBuyPrice = 30, itemSellPrice = 10 });
 		ItemPrefab(new Item.Data { itemID = StrengthElixir, itemName = "Strength Elixir", itemType = Item.itemTypes.compound, attackAmount = 10, itemBuyPrice = 60, itemSellPrice = 20 });
