@@ -112,11 +112,13 @@ public class Host
 		return words[index];
 	}
 
-	static GameObject Object(List<string> words, int index)
-	{
-		string name = Word(words, index);
-		return Engine.SceneObjects().FirstOrDefault(o => o.name == name) ?? throw new HostError("no object named " + name);
-	}
+	static GameObject Object(List<string> words, int index) => Named(Word(words, index));
+
+	static GameObject Named(string name) => Engine.SceneObjects().FirstOrDefault(o => o.name == name) ?? throw new HostError("no object named " + name);
+
+	/// <summary>The component types of the game and the stand-in, looked up once.</summary>
+	static readonly Type[] componentTypes = new[] { typeof(PlayerSystem).Assembly, typeof(GameObject).Assembly }
+		.SelectMany(a => a.GetTypes()).Where(t => typeof(Component).IsAssignableFrom(t)).ToArray();
 
 	static object Component(GameObject gameObject, string typeName)
 	{
@@ -124,8 +126,7 @@ public class Host
 		{
 			return gameObject;
 		}
-		Type type = new[] { typeof(PlayerSystem).Assembly, typeof(GameObject).Assembly }.SelectMany(a => a.GetTypes())
-			.FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t)) ?? throw new HostError("no component type " + typeName);
+		Type type = componentTypes.FirstOrDefault(t => t.Name == typeName) ?? throw new HostError("no component type " + typeName);
 		return gameObject.GetComponent(type) ?? throw new HostError(gameObject.name + " has no " + typeName);
 	}
 
@@ -158,7 +159,7 @@ public class Host
 	{
 		PointerEventData finger = new PointerEventData { position = gameObject.transform.position, pointerEnter = gameObject };
 		Match point = Regex.Match(target, "^(-?[0-9.]+),(-?[0-9.]+)$");
-		GameObject over = point.Success ? null : Engine.SceneObjects().FirstOrDefault(o => o.name == target) ?? throw new HostError("no object named " + target);
+		GameObject over = point.Success ? null : Named(target);
 		foreach (IBeginDragHandler handler in gameObject.GetComponents<IBeginDragHandler>())
 		{
 			handler.OnBeginDrag(finger);

@@ -101,7 +101,6 @@ public class Quests : MonoBehaviour {
 				playerInventory.AddItem (playerInventory.database.itemObjects [npcQuest.questItem].GetComponent<ItemSystem> ().itemData);
 			}
 			questIsDone [questID] = true;
-			npcQuest.questIsDone = true;
 			// The open fence takes the closed one's place, as SaveLoad does for finished quests.
 			foreach (GameObject fence in npcQuest.closedFence) {
 				if (fence != null) {
