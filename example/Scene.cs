@@ -4,7 +4,6 @@
 // placeholders.
 using System;
 using System.Collections;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.AI;
@@ -581,7 +580,7 @@ public static class Scene
 	/// </summary>
 	static void FillBlanks(GameObject root)
 	{
-		foreach (Component component in Hierarchy(root).SelectMany(o => o.GetComponents<Component>()).ToList())
+		foreach (Component component in root.GetComponentsInChildren<Component>(true))
 		{
 			foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
@@ -618,17 +617,5 @@ public static class Scene
 			return blank;
 		}
 		return type == typeof(Transform) ? blank.transform : blank.AddComponent(type);
-	}
-
-	static System.Collections.Generic.IEnumerable<GameObject> Hierarchy(GameObject root)
-	{
-		yield return root;
-		for (int i = 0; i < root.transform.childCount; i++)
-		{
-			foreach (GameObject inner in Hierarchy(root.transform.GetChild(i).gameObject))
-			{
-				yield return inner;
-			}
-		}
 	}
 }

@@ -267,6 +267,9 @@ namespace UnityEngine
 
 		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
+		/// <summary>The components of this object and all below it, in hierarchy order.</summary>
+		public T[] GetComponentsInChildren<T>(bool includeInactive) => Hierarchy().Where(o => includeInactive || o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+
 		/// <summary>Calls the method on every component, with the value where the method takes a parameter.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{

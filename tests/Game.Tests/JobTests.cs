@@ -235,7 +235,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Shop_SellsForGold_AndBuysBackOneUnit()
+	public void Shop_BuysWithGold_AndSellsOneUnitBack()
 	{
 		NewGame();
 		Do("click Player ShopSystem.OpenShop", "click Player ShopSystem.ShopSlotClickNumber 0");
