@@ -114,16 +114,15 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		internal bool playing;
-		internal readonly List<Transform> mixingTransforms = new List<Transform>();
 
 		public string name;
 		public AnimationClip clip;
 		public int layer;
 		public float time;
 
+		/// <summary>No poses are computed here, so there is nothing to mix.</summary>
 		public void AddMixingTransform(Transform mix)
 		{
-			mixingTransforms.Add(mix);
 		}
 	}
 
