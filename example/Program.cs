@@ -47,7 +47,8 @@ public static class Program
 /// wait &lt;seconds&gt;                                   runs frames of 1/60 s
 /// get &lt;object&gt; &lt;Component&gt;.&lt;path&gt;                  prints a value: fields, properties, [index], .member
 /// </code>
-/// Names with spaces go in double quotes. Objects are found by name, inactive ones too (the first made, for clones).
+/// Names with spaces go in double quotes. Objects are found by name, inactive ones too (the first made, for clones);
+/// tap and drag refuse a hidden object, and tap a world object without an enabled collider.
 /// </summary>
 public class Host
 {
@@ -67,10 +68,10 @@ public class Host
 					Click(Object(words, 1), Word(words, 2), words.Count > 3 ? words[3] : null);
 					break;
 				case "tap":
-					Tap(Object(words, 1));
+					Tap(Shown(words, 1));
 					break;
 				case "drag":
-					Drag(Object(words, 1), Word(words, 2), words.Count > 3 ? float.Parse(words[3]) : 0f);
+					Drag(Shown(words, 1), Word(words, 2), words.Count > 3 ? float.Parse(words[3]) : 0f);
 					break;
 				case "touch":
 				case "leave":
@@ -114,6 +115,13 @@ public class Host
 
 	static GameObject Object(List<string> words, int index) => Named(Word(words, index));
 
+	/// <summary>Unity sends no pointer event to an object that is not active in the hierarchy.</summary>
+	static GameObject Shown(List<string> words, int index)
+	{
+		GameObject gameObject = Object(words, index);
+		return gameObject.activeInHierarchy ? gameObject : throw new HostError(gameObject.name + " is hidden");
+	}
+
 	static GameObject Named(string name) => Engine.SceneObjects().FirstOrDefault(o => o.name == name) ?? throw new HostError("no object named " + name);
 
 	/// <summary>The component types of the game and the stand-in, looked up once.</summary>
@@ -150,6 +158,8 @@ public class Host
 		}
 		if (handlers.Length == 0)
 		{
+			// OnMouseDown comes only through an enabled collider.
+			Pick(gameObject, true);
 			gameObject.SendMessage("OnMouseDown");
 		}
 		Engine.Step();

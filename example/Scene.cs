@@ -304,6 +304,7 @@ public static class Scene
 			database.toolObjects.Add(null);
 		}
 		GameObject lumberTool = Engine.Prefab("Lumber Tool");
+		lumberTool.AddComponent<SphereCollider>();
 		RecourseTool recourseTool = lumberTool.AddComponent<RecourseTool>();
 		recourseTool.growTime = 10f;
 		recourseTool.recourseItem = database.itemObjects[Wood].GetComponent<ItemSystem>().itemData;
@@ -453,10 +454,12 @@ public static class Scene
 		for (int i = 0; i < 16; i++)
 		{
 			saveLoad.farmingTools[i] = Make("Farm Plot " + i, null, Town1 + new Vector3(2f + i % 4 * 2f, 0f, -3f - i / 4 * 2f)).AddComponent<FarmingTool>();
+			saveLoad.farmingTools[i].gameObject.AddComponent<SphereCollider>();
 		}
 		for (int i = 0; i < 5; i++)
 		{
 			saveLoad.chestTools[i] = Make("Chest " + i, null, Town1 + new Vector3(-3f - i * 2f, 0f, 0f)).AddComponent<ChestTool>();
+			saveLoad.chestTools[i].gameObject.AddComponent<SphereCollider>();
 		}
 		for (int i = 0; i < 14; i++)
 		{
@@ -469,8 +472,8 @@ public static class Scene
 			saveLoad.recourceSpots[i] = tool;
 		}
 
-		// Boss spawners: 0 by a placed item, 1 by a kill count, 2 by offered items, 3 kept up by
-		// a BossSpawner, 9 by eight candles; each spawns its boss at its child 0.
+		// Boss spawners: 0 by a placed item, 1 by a kill count, 2, 5 and 6 by offered items, 3, 4,
+		// 7 and 8 kept up by a BossSpawner, 9 by eight candles; each spawns its boss at its child 0.
 		GameObject candleSpawner = BossSpot(9, Town1 + new Vector3(0f, 0f, 300f));
 		ToolSystem shadowSythe = candleSpawner.GetComponent<ToolSystem>();
 		shadowSythe.blueFlame = Engine.Prefab("Blue Flame");
@@ -490,6 +493,13 @@ public static class Scene
 		saveLoad.bossSpawners[2].sacrificedItemNeededID = SlimeJelly;
 		saveLoad.bossSpawners[2].TotalAmountNeeded = 5;
 		saveLoad.bossSpawners[3].gameObject.AddComponent<BossSpawner>().bossType = BossSpawner.bossTypes.oceanDragon;
+		saveLoad.bossSpawners[4].gameObject.AddComponent<BossSpawner>().bossType = BossSpawner.bossTypes.mutantCactus;
+		saveLoad.bossSpawners[5].sacrificedItemNeededID = AppleSeed;
+		saveLoad.bossSpawners[5].TotalAmountNeeded = 5;
+		saveLoad.bossSpawners[6].sacrificedItemNeededID = Wood;
+		saveLoad.bossSpawners[6].TotalAmountNeeded = 5;
+		saveLoad.bossSpawners[7].gameObject.AddComponent<BossSpawner>().bossType = BossSpawner.bossTypes.fallingHammer;
+		saveLoad.bossSpawners[8].gameObject.AddComponent<BossSpawner>().bossType = BossSpawner.bossTypes.volcanoKing;
 
 		// Enemy spawners well away from Town1 (they spawn only while the player is over 40 units away).
 		EnemySpawner spawner = Make("Enemy Spawner", null, Town1 + new Vector3(0f, 0f, 60f)).AddComponent<EnemySpawner>();
@@ -507,6 +517,7 @@ public static class Scene
 		for (int i = 0; i < 8; i++)
 		{
 			GameObject npc = Make("Quest NPC " + (19 + i), null, Town1 + new Vector3(-2f + i * 2f, 0f, 3f));
+			npc.AddComponent<SphereCollider>();
 			NpcQuest quest = npc.AddComponent<NpcQuest>();
 			quest.questID = 19 + i;
 			quest.questObjective = "Defeat 2 slimes";

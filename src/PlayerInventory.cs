@@ -434,7 +434,8 @@ public class PlayerInventory : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the item detail panel as well, so it is not left open behind the closed inventory.
+	/// Clears the item detail panel as well, so it is not left open behind the closed inventory,
+	/// and redraws the controller's hand buttons for what was moved into the hand slots.
 	/// </summary>
 	public void CloseInventory() 
 	{
@@ -445,6 +446,7 @@ public class PlayerInventory : MonoBehaviour
 			playerStatsPanel.SetActive (false);
 			inventoryPanel.SetActive (false);
 			playerSystem.controllerPanel.SetActive(true);
+			playerController.SortController();
 		}
 	}
 

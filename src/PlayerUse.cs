@@ -269,6 +269,7 @@ public class PlayerUse : MonoBehaviour
                                             toolS.PlaceTool();
                                             playerInventory.handItems[number].itemAmount -= 1;
                                             clickTimer = 0;
+                                            break;
                                         }
                                     }
                                 }
@@ -336,8 +337,8 @@ public class PlayerUse : MonoBehaviour
 
     public void StartTeleporting(string town)
     {       
-        // A negative slot means no scroll is being spent, as on death teleports.
-        if (clickedNumber >= 0)
+        // A negative slot means no scroll is being spent; death teleports spend none either.
+        if (clickedNumber >= 0 && !deathTeleport)
         {
             playerInventory.handItems[clickedNumber].itemAmount -= 1;
 

@@ -124,7 +124,6 @@ public class SaveLoad : MonoBehaviour {
 			playerController.SortController();
 			graphicControl.CheckGraphics();
 			database.CheckSoundTrackControl();
-			playerInventory.ParentWeaponToHand();
 			if(data.selectedPlayer == "Male"){
 				menu.MaleSelect();
 			}
@@ -144,6 +143,7 @@ public class SaveLoad : MonoBehaviour {
 				}
 			}
 			menu.ContinueGame();
+			playerInventory.ParentWeaponToHand();
 			file.Close();	
 		}
 	}

@@ -44,9 +44,10 @@ public class JobTests : GameTest
 	[Fact]
 	public void SaveAndContinue_WritesTheFile_ShowsTheSavingPanel_AndLoadsIntoTheGame()
 	{
+		Do("click Player Menu.FemaleSelect");
 		NewGame();
 		Do("click Player ShopSystem.OpenShop", "click Player ShopSystem.ShopSlotClickNumber 0", "click Player ShopSystem.ShopClick");
-		Do("click Player SaveLoad.SaveGame");
+		Do("drag \"Inventory Slot 0\" \"Weapon Slot\"", "click Player SaveLoad.SaveGame");
 		Assert.True(File.Exists(Path.Combine(dataPath, "puppet.sav")));
 		Assert.True(Object("Saving Panel").activeSelf);
 		Do("wait 2");
@@ -55,7 +56,9 @@ public class JobTests : GameTest
 		Scene.Load();
 		Do("click Player SaveLoad.LoadGame");
 		Assert.Equal(550, Stats.playerGoldAmount);
-		Assert.Equal("Wooden Sword", Inventory.weaponItems[0].itemName);
+		Assert.Equal("Wooden Sword", Inventory.handedWeaponItem.itemName);
+		Assert.Equal(1, Object("Female Hand").transform.childCount);
+		Assert.Equal(0, Object("Male Hand").transform.childCount);
 		Assert.Null(Object("Start Menu Panel"));
 		Assert.True(Object("Controller Panel").activeSelf);
 	}
@@ -96,6 +99,8 @@ public class JobTests : GameTest
 		Do("drag Joystick 300,200 0.5");
 		Assert.True(Vector3.Distance(Scene.Town1 + new Vector3(6f, 0f, 12f), PlayerPosition) < 0.01f);
 		Assert.True(Vector3.Distance(Object("Main Camera").transform.position, PlayerPosition + new Vector3(0f, 25f, -12f)) < 1f);
+		Do("click Player PlayerInventory.OpenInventory");
+		Assert.Equal("error: Joystick is hidden", host.Run("drag Joystick 200,300 1"));
 	}
 
 	[Fact]
@@ -127,6 +132,7 @@ public class JobTests : GameTest
 		Give(Scene.WoodenSword);
 		ToHand("compounds", 0, 1, 2);
 		ToHand("weapons", 3);
+		Assert.Equal("Health Potion icon", Of<PlayerController>().handIcons[0].sprite.name);
 		Stats.DecreaseHealthByAmount(30f);
 
 		UseHand(0);
@@ -256,9 +262,11 @@ public class JobTests : GameTest
 		NewGame();
 		Give(Scene.LumberKit);
 		ToHand("tools", 0);
-		Do("touch \"Attack Range\" \"Resource Spot 0\"");
+		Do("touch \"Attack Range\" \"Resource Spot 0\"", "touch \"Attack Range\" \"Resource Spot 1\"");
 		UseHand(0);
 		Assert.Null(Object("Resource Spot 0"));
+		Assert.NotNull(Object("Resource Spot 1"));
+		Assert.Equal(0, Inventory.handItems[0].itemID);
 		RecourseTool tool = Of<SaveLoad>().recourceTools[0];
 		Assert.Equal("Lumber Tool(Clone)", tool.name);
 		Do("wait 20");
@@ -308,20 +316,44 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Boss_IsSummonedByItsItem_AndLightsACandleWhenKilled()
+	public void Bosses_AreSummonedByPlay_AndTheirEightCandlesBringTheShadowSythe_WhoseDeathPutsThemOut()
 	{
 		NewGame();
+		// Spot 1 counts kills, 0 takes the horn, 2, 5 and 6 offerings, 3, 4, 7 and 8 keep their boss up.
+		Do("wait 20.1", "click \"Bouncing Mushroom(Clone)\" EnemySystem.DecreaseHealthByAmount 100");
+		Do("wait 20.1", "click \"Bouncing Mushroom(Clone)\" EnemySystem.DecreaseHealthByAmount 100");
 		Give(Scene.SummoningHorn);
 		ToHand("tools", 0);
-		Do("touch \"Attack Range\" \"Boss Spawner 0\"");
-		UseHand(0);
-		Assert.True(Of<ToolSystem>("Boss Spawner 0").spawnedBoss);
-		Assert.Equal(Object("Boss Spawn Point 0").transform.position, Object("Gaint Mushroom(Clone)").transform.position);
+		Give(Scene.SlimeJelly, 5);
+		Give(Scene.AppleSeed, 5);
+		Give(Scene.Wood, 5);
+		ToHand("ingredients", 1, 2, 3);
+		foreach (int spot in new[] { 0, 2, 5, 6 })
+		{
+			Do($"touch \"Attack Range\" \"Boss Spawner {spot}\"");
+		}
+		for (int hand = 0; hand < 4; hand++)
+		{
+			UseHand(hand);
+		}
+		Assert.True(Vector3.Distance(Object("Boss Spawn Point 0").transform.position, Object("Gaint Mushroom(Clone)").transform.position) < 1f);
 		Assert.Equal(0, Inventory.handItems[0].itemAmount);
-		Do("click \"Gaint Mushroom(Clone)\" EnemySystem.DecreaseHealthByAmount 1000");
-		Assert.False(Of<ToolSystem>("Boss Spawner 0").spawnedBoss);
-		Assert.True(Of<ToolSystem>("Boss Spawner 9").candles[0]);
-		Assert.NotNull(Object("Blue Flame(Clone)"));
+
+		ToolSystem candles = Of<ToolSystem>("Boss Spawner 9");
+		for (int i = 0; i < 8; i++)
+		{
+			Assert.True(Of<ToolSystem>("Boss Spawner " + i).spawnedBoss, "spot " + i);
+			Assert.False(candles.spawnedBoss);
+			Do($"click \"{Of<Database>("Database Object").Bosses[i + 1].name}(Clone)\" EnemySystem.DecreaseHealthByAmount 1000");
+			Assert.True(candles.candles[i]);
+		}
+		Assert.True(candles.spawnedBoss);
+		Assert.Equal(8, Engine.SceneObjects().Count(o => o.name == "Blue Flame(Clone)"));
+		Assert.Equal(1, Engine.SceneObjects().Count(o => o.name == "Ocean Dragon(Clone)"));
+
+		Do("click \"Shadow Sythe(Clone)\" EnemySystem.DecreaseHealthByAmount 1000");
+		Assert.DoesNotContain(true, candles.candles);
+		Assert.Null(Object("Blue Flame(Clone)"));
 	}
 
 	[Fact]
@@ -337,9 +369,13 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Death_TeleportsToTown1_With30HealthAnd50GoldLess()
+	public void Death_TeleportsToTown1_With30HealthAnd50GoldLess_AndKeepsACancelledScroll()
 	{
 		NewGame();
+		Give(Scene.TeleportScroll);
+		ToHand("compounds", 0);
+		UseHand(0);
+		Do("click Player PlayerInventory.CloseTeleport");
 		Do("drag Joystick 200,300 1", "touch Player Slime");
 		for (int i = 0; i < 40 && PlayerPosition.z > Scene.Town1.z; i++)
 		{
@@ -348,5 +384,6 @@ public class JobTests : GameTest
 		Assert.Equal(Scene.Town1, PlayerPosition);
 		Assert.Equal(30f, Stats.playerHealthAmount);
 		Assert.Equal(600, Stats.playerGoldAmount);
+		Assert.Equal(1, Inventory.handItems[0].itemAmount);
 	}
 }

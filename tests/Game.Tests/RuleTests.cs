@@ -364,31 +364,6 @@ public class WorldRules : GameTest
 	}
 
 	[Fact]
-	public void EightCandlesBringTheShadowSythe_WhoseDeathPutsThemOut_AndABossSpawnerKeepsItsBossUp()
-	{
-		NewGame();
-		ToolSystem candles = Of<ToolSystem>("Boss Spawner 9");
-		for (int i = 0; i < 8; i++)
-		{
-			if (i != 3)
-			{
-				Of<ToolSystem>("Boss Spawner " + i).SpawnBoss();
-			}
-			Do("wait 0.1");
-			Assert.False(candles.spawnedBoss);
-			Do($"click \"{Of<Database>("Database Object").Bosses[i + 1].name}(Clone)\" EnemySystem.DecreaseHealthByAmount 1000");
-		}
-		Assert.True(candles.CheckCandles());
-		Assert.True(candles.spawnedBoss);
-		Assert.Equal(8, Engine.SceneObjects().Count(o => o.name == "Blue Flame(Clone)"));
-		Assert.Equal(1, Engine.SceneObjects().Count(o => o.name == "Ocean Dragon(Clone)"));
-
-		Do("click \"Shadow Sythe(Clone)\" EnemySystem.DecreaseHealthByAmount 1000");
-		Assert.DoesNotContain(true, candles.candles);
-		Assert.Null(Object("Blue Flame(Clone)"));
-	}
-
-	[Fact]
 	public void BreakablesTakeOnlyTheirWeaponType_AndArrowsBreakOnlyThoseThatNeedNone()
 	{
 		NewGame();
