@@ -48,10 +48,12 @@ public class Bomb : MonoBehaviour {
 	void OnCollisionEnter (){
 
 		// Every enemy currently inside the trigger takes the same flat damage regardless of
-		// distance.
+		// distance; enemies destroyed since they were listed are skipped.
 		foreach(Collider colliderObject in enemiesInRange){
-			enemySystem=colliderObject.gameObject.GetComponent<EnemySystem>() as EnemySystem;
-			enemySystem.DecreaseHealthByAmount(damageAmount);
+			if(colliderObject!=null){
+				enemySystem=colliderObject.gameObject.GetComponent<EnemySystem>() as EnemySystem;
+				enemySystem.DecreaseHealthByAmount(damageAmount);
+			}
 		}
 
 		Instantiate(explosionObject,transform.position,transform.rotation);

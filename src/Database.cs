@@ -93,6 +93,8 @@ public class Database : MonoBehaviour
         if (!soundTrackControl)
         {
             soundTrackSource.Stop();
+            // A fade-out in progress would play the next track once it ends.
+            startChangingSoundTrack = false;
             soundTrackText.text = "Music : Off";
         }
         else

@@ -34,8 +34,7 @@ public class DropSystem : MonoBehaviour {
 					itemObject=Instantiate(database.itemObjects[tempItem.itemID],new Vector3(transform.position.x,transform.position.y+2,transform.position.z),transform.rotation) as GameObject;
 					itemObject.transform.localEulerAngles=new Vector3(0,Random.Range(0.0f,360.0f),0);
 
-					// Capacity is the list's allocated size, not its count of entries.
-					if(dropItems.Capacity>1 || tempItem.itemAmount>1){
+					if(dropItems.Count>1 || tempItem.itemAmount>1){
 						itemObject.GetComponent<Rigidbody>().AddForce(Vector3.up*Random.Range(0.0f,40.0f));
 						itemObject.GetComponent<Rigidbody>().AddForce(itemObject.transform.forward*Random.Range(0.0f,40.0f));
 					}else{

@@ -9,8 +9,13 @@ public class GraphicsControl : MonoBehaviour {
 	public UnityEngine.UI.Text graphicsText;
 	public graphicsTypes graphicsType;
 	public AudioSource menuSound;
-	int screenWidth = Screen.width;
-	int screenHeight = Screen.height;
+	int screenWidth;
+	int screenHeight;
+	void Awake () {
+		// Unity allows no screen queries in a constructor or field initializer.
+		screenWidth = Screen.width;
+		screenHeight = Screen.height;
+	}
 	public void CheckGraphics () {
 		if(graphicsType == graphicsTypes.high){
 			Screen.SetResolution(screenWidth,screenHeight,true);

@@ -1990,9 +1990,7 @@ public class PlayerInventory : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same, with the enchant taken from a chest slot. "Armor" and "Weapon" targets are not listed,
-	/// so enchanting worn gear from a chest leaves it unchanged while still consuming the chest
-	/// item.
+	/// Same, with the enchant taken from a chest slot.
 	/// </summary>
 	public void EnchantfromChest (int firstChestNumber, int secondEnchantNumber)
 	{
@@ -2054,6 +2052,44 @@ public class PlayerInventory : MonoBehaviour
 
 							case 2:
 								handItems [viewingItemSlotNumber].thirdEnchantItem = chestSystem.chestItems[firstChestNumber].itemID;
+								break;
+						}
+						break;
+					}
+
+					case "Armor":
+					{
+						switch (secondEnchantNumber)
+						{
+							case 0:
+								wearingArmorItems [viewingItemSlotNumber].firstEnchantItem = chestSystem.chestItems[firstChestNumber].itemID;
+								break;
+
+							case 1:
+								wearingArmorItems [viewingItemSlotNumber].secondEnchantItem = chestSystem.chestItems[firstChestNumber].itemID;
+								break;
+
+							case 2:
+								wearingArmorItems [viewingItemSlotNumber].thirdEnchantItem = chestSystem.chestItems[firstChestNumber].itemID;
+								break;
+						}
+						break;
+					}
+
+					case "Weapon":
+					{
+						switch (secondEnchantNumber)
+						{
+							case 0:
+								handedWeaponItem.firstEnchantItem = chestSystem.chestItems[firstChestNumber].itemID;
+								break;
+
+							case 1:
+								handedWeaponItem.secondEnchantItem = chestSystem.chestItems[firstChestNumber].itemID;
+								break;
+
+							case 2:
+								handedWeaponItem.thirdEnchantItem = chestSystem.chestItems[firstChestNumber].itemID;
 								break;
 						}
 						break;

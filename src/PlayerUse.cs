@@ -74,14 +74,15 @@ public class PlayerUse : MonoBehaviour
             {
                 if (playerInventory.handedWeaponItem.weaponType == Item.weaponTypes.bow)
                 {
-                    // The shot animation plays once for each of the six hand slots holding the
-                    // matching ammo, but the loop below spends ammo from only the first one.
+                    // The shot animation plays once when a hand slot holds the matching ammo, as
+                    // the loop below spends ammo from only the first one.
                     for (int i = 0; i < 6; i++)
                     {
                         if (playerInventory.handItems[i].itemID == playerInventory.handedWeaponItem.shotID)
                         {
                             playerMovement.Shot();
                             swingSound.Play();
+                            break;
                         }
                     }
                 }
@@ -245,11 +246,16 @@ public class PlayerUse : MonoBehaviour
                             {
                                 buffSystem.BuffPlayer(playerInventory.handItems[number]);
 
-                                GameObject particles = Instantiate(buffParticle, new Vector3(transform.position.x, transform.position.y + 4f, transform.position.z), transform.rotation);
-                                particles.transform.parent = this.transform;
+                                // A use already charged above has reset clickTimer, and is not
+                                // charged twice.
+                                if (clickTimer > 0)
+                                {
+                                    GameObject particles = Instantiate(buffParticle, new Vector3(transform.position.x, transform.position.y + 4f, transform.position.z), transform.rotation);
+                                    particles.transform.parent = this.transform;
 
-                                playerInventory.handItems[number].itemAmount -= 1;
-                                clickTimer = 0;
+                                    playerInventory.handItems[number].itemAmount -= 1;
+                                    clickTimer = 0;
+                                }
                             }
                         }
 

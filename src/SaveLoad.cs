@@ -43,7 +43,7 @@ public class SaveLoad : MonoBehaviour {
 	public void LoadGame () {
 		if(File.Exists(Application.persistentDataPath+"/puppet.sav")){
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open(Application.persistentDataPath+"/puppet.sav",FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath+"/puppet.sav",FileMode.Open);
 			
 			SaveManager data = (SaveManager)bf.Deserialize(file);
 			

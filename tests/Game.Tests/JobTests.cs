@@ -149,6 +149,20 @@ public class JobTests : GameTest
 		Assert.Equal(0, Inventory.handItems[1].itemAmount);
 		UseHand(2);
 		Assert.Equal(25, Of<Bomb>("Bomb(Clone)").damageAmount);
+		// An enemy in the bomb's reach that dies and is gone before it lands is passed over.
+		Do("touch Bomb(Clone) Slime", "touch Bomb(Clone) \"Slime 2\"", "click Slime EnemySystem.DecreaseHealthByAmount 100");
+		int gold = Stats.playerGoldAmount;
+		float health = Of<EnemySystem>("Slime 2").enemyData.enemyHealthAmount;
+		Do("wait 0.3", "hit Bomb(Clone) Ground");
+		Assert.Equal(gold, Stats.playerGoldAmount);
+		Assert.Equal(health - 25f, Of<EnemySystem>("Slime 2").enemyData.enemyHealthAmount);
+		Assert.NotNull(Object("Explosion(Clone)"));
+
+		// A stat buff that also gives a percent is one use.
+		Inventory.handItems[4] = Catalogue(Scene.StrengthElixir, 2);
+		Inventory.handItems[4].goldPercent = 50;
+		UseHand(4);
+		Assert.Equal(1, Inventory.handItems[4].itemAmount);
 	}
 
 	[Fact]

@@ -231,6 +231,12 @@ public class EnchantAndBuffRules : GameTest
 		Do("wait 0.2");
 		Assert.Equal(36, Stats.playerAttackAmount);
 		Assert.Equal("Empty icon", Of<BuffSystem>().buffIcon.sprite.name);
+
+		// From a chest, onto the cap being worn.
+		Of<ChestTool>("Chest 0").chestItems[0] = Catalogue(Scene.PowerStone);
+		Do("tap \"Chest 0\"", "tap \"Armor Slot 0\"", "drag \"Chest Slot 0\" \"Enchant Slot 1\"");
+		Assert.Equal(Scene.PowerStone, Inventory.wearingArmorItems[0].secondEnchantItem);
+		Assert.Equal(40, Stats.playerAttackAmount);
 	}
 }
 
