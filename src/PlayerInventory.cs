@@ -2185,7 +2185,7 @@ public class PlayerInventory : MonoBehaviour
 			{
 				case 1:
 					itemInformationRarityText.text = "Common";
-					itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+					itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 					break;
 
 				case 2:
@@ -2205,7 +2205,7 @@ public class PlayerInventory : MonoBehaviour
 
 				case 5:
 					itemInformationRarityText.text = "Legendary";
-					itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+					itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 					break;
 			}
 			if (itemInformation.itemData.itemDescription != string.Empty)
@@ -2387,7 +2387,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -2407,7 +2407,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					itemDescriptionObject.SetActive (true);
@@ -2519,7 +2519,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -2539,7 +2539,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					if (armorItems[number].healthAmount > 0)
@@ -2622,7 +2622,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -2642,7 +2642,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					if (compoundItems[number].itemDescription != string.Empty)
@@ -2672,7 +2672,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -2692,7 +2692,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					if (ingredientItems[number].itemDescription != string.Empty)
@@ -2758,7 +2758,7 @@ public class PlayerInventory : MonoBehaviour
 								{
 									case 1:
 										itemInformationRarityText.text = "Common";
-										itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+										itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 										break;
 
 									case 2:
@@ -2778,7 +2778,7 @@ public class PlayerInventory : MonoBehaviour
 
 									case 5:
 										itemInformationRarityText.text = "Legendary";
-										itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+										itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 										break;
 								}
 								itemDescriptionObject.SetActive (true);
@@ -2888,7 +2888,7 @@ public class PlayerInventory : MonoBehaviour
 								{
 									case 1:
 										itemInformationRarityText.text = "Common";
-										itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+										itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 										break;
 
 									case 2:
@@ -2908,7 +2908,7 @@ public class PlayerInventory : MonoBehaviour
 
 									case 5:
 										itemInformationRarityText.text = "Legendary";
-										itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+										itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 										break;
 								}
 								if (armorItems[number].healthAmount > 0)
@@ -2989,7 +2989,7 @@ public class PlayerInventory : MonoBehaviour
 								{
 									case 1:
 										itemInformationRarityText.text = "Common";
-										itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+										itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 										break;
 
 									case 2:
@@ -3009,7 +3009,7 @@ public class PlayerInventory : MonoBehaviour
 
 									case 5:
 										itemInformationRarityText.text = "Legendary";
-										itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+										itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 										break;
 								}
 								if (toolItems[number].itemDescription != string.Empty)
@@ -3077,7 +3077,7 @@ public class PlayerInventory : MonoBehaviour
 								{
 									case 1:
 										itemInformationRarityText.text = "Common";
-										itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+										itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 										break;
 
 									case 2:
@@ -3097,7 +3097,7 @@ public class PlayerInventory : MonoBehaviour
 
 									case 5:
 										itemInformationRarityText.text = "Legendary";
-										itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+										itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 										break;
 								}
 								if (compoundItems[number].itemDescription != string.Empty)
@@ -3127,7 +3127,7 @@ public class PlayerInventory : MonoBehaviour
 								{
 									case 1:
 										itemInformationRarityText.text = "Common";
-										itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+										itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 										break;
 
 									case 2:
@@ -3147,7 +3147,7 @@ public class PlayerInventory : MonoBehaviour
 
 									case 5:
 										itemInformationRarityText.text = "Legendary";
-										itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+										itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 										break;
 								}
 								if (ingredientItems[number].itemDescription != string.Empty)
@@ -3186,7 +3186,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -3206,7 +3206,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					// Quick-slots can hold anything, so the stat, element and enchant sections are
@@ -3365,7 +3365,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -3385,7 +3385,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					if (wearingArmorItems[number].healthAmount > 0)
@@ -3484,7 +3484,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -3504,7 +3504,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					itemDescriptionObject.SetActive (true);
@@ -3586,7 +3586,7 @@ public class PlayerInventory : MonoBehaviour
 					{
 						case 1:
 							itemInformationRarityText.text = "Common";
-							itemInformationRarityText.color = new Color(7.8f, 7.8f, 7.8f);
+							itemInformationRarityText.color = new Color(0.78f, 0.78f, 0.78f);
 							break;
 
 						case 2:
@@ -3606,7 +3606,7 @@ public class PlayerInventory : MonoBehaviour
 
 						case 5:
 							itemInformationRarityText.text = "Legendary";
-							itemInformationRarityText.color = new Color(1f, 7.8f, 0f);
+							itemInformationRarityText.color = new Color(1f, 0.78f, 0f);
 							break;
 					}
 					if (chestSystem.chestItems[number].itemType == Item.itemTypes.weapon || chestSystem.chestItems[number].itemType == Item.itemTypes.armor || chestSystem.chestItems[number].toolType == Item.toolTypes.enchant)
